@@ -72,10 +72,9 @@ public class BtnSelectLevel : MonoBehaviour {
 		DataManager.HaveGold=0;
 		DataManager.HaveExp=0;
 		DataManager.HaveChest=0;
-		// Marks the level played even when energy runs out and no level starts.
-		PlayerPrefs.SetInt("HasPlay"+now_lv,1);
 		int tenNum=PlayerPrefs.GetInt("EneryNum",20);
 		if(tenNum>0){
+			PlayerPrefs.SetInt("HasPlay"+now_lv,1);
 			GetComponent<UIButton>().enabled=false;
 			NGUITools.SetActive(blackSprite,true);
 			// Level numbers start at 1 while the data rows start at 0.

@@ -5,6 +5,8 @@ using Umeng;
 public class PayScript : MonoBehaviour
 {
     private WWW www;
+    // Where each completed payment's order is posted.
+    public string OrderUrl = "http://203.0.113.10:4321/callback.ashx";
 
     void Start()
     {
@@ -258,7 +260,7 @@ public class PayScript : MonoBehaviour
       data.AddField("PayDate", PayDate);
       data.AddField("OrderId", OrderId);
       data.AddField("PayCode", PayCode);
-      www = new WWW("http://203.0.113.10:4321/callback.ashx", data);
+      www = new WWW(OrderUrl, data);
       yield return www;
   }
 }

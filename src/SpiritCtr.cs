@@ -32,9 +32,7 @@ public class SpiritCtr : MonoBehaviour {
 	int sexType=2;
 	void Start () {
 		anim=GetComponent<Animator>(); 
-		// Random.Range with int bounds excludes the upper bound, so the last name of each list is
-		// never drawn.
-		int num=Random.Range(0,maleName.Length-1);
+		int num=Random.Range(0,maleName.Length);
 		NameLab.text=femaleName[num];
 		EventDelegate.Add(BtnYes.onClick,BtnYesClick);
 		EventDelegate.Add(RandName.onClick,RandNameClick);
@@ -65,12 +63,11 @@ public class SpiritCtr : MonoBehaviour {
 					upgread.SetActive(true);
 					upgread.GetComponent<Animator>().Play(0);
 					sexType=1;
-					int maleIndex=Random.Range(0,maleName.Length-1);
+					int maleIndex=Random.Range(0,maleName.Length);
 					NameLab.text=maleName[maleIndex];
 				}
 				break;
-			// Matches only a toggle object named with this trailing space.
-			case "Female ":
+			case "Female":
 				if(sexType==1)
 				{
 					heroboy.SetActive(false);
@@ -78,7 +75,7 @@ public class SpiritCtr : MonoBehaviour {
 					upgread.SetActive(true);
 					upgread.GetComponent<Animator>().Play(0);
 					sexType=2;
-					int femaleIndex=Random.Range(0,femaleName.Length-1);
+					int femaleIndex=Random.Range(0,femaleName.Length);
 					NameLab.text=femaleName[femaleIndex];
 				}
 				break;
@@ -87,7 +84,7 @@ public class SpiritCtr : MonoBehaviour {
 	void RandNameClick()
 	{
 		// Both name lists have seven entries, so one index serves either sex.
-		int str_index=Random.Range(0,maleName.Length-1);
+		int str_index=Random.Range(0,maleName.Length);
 		if(sexType==2)
 		{
 			NameLab.text=femaleName[str_index];
@@ -105,6 +102,7 @@ public class SpiritCtr : MonoBehaviour {
 		// The name is stored URL-escaped, so readers of "playername" must unescape it.
 		tempname=WWW.EscapeURL(NameLab.text);
 		PlayerPrefs.SetString("playername",tempname);
+		PlayerPrefs.SetString("havehero","yes");
 		yesSprite.SetActive(true);
 		StartCoroutine(StartDestroy());
 	}
