@@ -105,7 +105,7 @@ namespace UnityEngine
 			if (m != null) Call(m, b, null);
 		}
 
-		internal static void Later(float seconds, Action action) { timers.Add((Time.time + seconds, action)); }
+		internal static void At(float time, Action action) { timers.Add((time, action)); }
 
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
