@@ -43,12 +43,8 @@ public abstract class GameTest
 	{
 		var b = Add<BookCtr>("Book");
 		b.gameObject.tag = tag;
-		b.book1 = Go("book1", b.gameObject, false); b.book2 = Go("book2", b.gameObject, false);
-		b.book3 = Go("book3", b.gameObject, false); b.book4 = Go("book4", b.gameObject, false);
-		b.book5 = Go("book5", b.gameObject, false); b.book6 = Go("book6", b.gameObject, false);
-		b.Top = Go("Top", b.gameObject, false);
-		b.Body = Go("Body", b.gameObject, false);
-		b.Buttom = Go("Buttom", b.gameObject, false);
+		foreach (var f in typeof(BookCtr).GetFields())
+			if (f.FieldType == typeof(GameObject) && f.Name != "Btn" && f.Name != "Panel") f.SetValue(b, Go(f.Name, b.gameObject, false));
 		Add<UISprite>("Iocn", b.Body);
 		Add<UILabel>("AboutLabel", b.Body);
 		return b;

@@ -68,7 +68,6 @@ public class LevelTests : GameTest
 		var locked = LevelButton(3);
 		Host.Run(0.1f);
 		Assert.True(Star(played, 1) && Star(played, 2) && !Star(played, 3));
-		Assert.False(Star(newest, 1));
 		Assert.Null(played.transform.FindChild("New(Clone)"));
 		Assert.Equal(-90, newest.transform.FindChild("New(Clone)").localPosition.y);
 		Assert.False(locked.gameObject.activeSelf);

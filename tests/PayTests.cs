@@ -31,7 +31,7 @@ public class PayTests : GameTest
 		Assert.Equal(SystemInfo.deviceUniqueIdentifier, form["UserId"]);
 		Assert.Equal("37wan", form["ChannelCode"]);
 		Assert.Equal("5", form["Amount"]);
-		Assert.False(string.IsNullOrEmpty(form["PayDate"]));
+		Assert.NotEmpty(form["PayDate"]);
 		Assert.Equal("001", form["OrderId"]);
 		Assert.Equal("37wan", form["PayCode"]);
 	}

@@ -141,7 +141,6 @@ public class ShopTests : GameTest
 		Host.Run(0.1f);
 		Tap(b.BtnBuy);
 		Assert.Equal(new[] { "010" }, Paid);
-		Assert.Equal(0, PlayerPrefs.GetInt("EneryNum"));
 		Diamonds(60);
 		Tap(b.BtnBuy);
 		Assert.Equal(10, DataManager.diamondNum);

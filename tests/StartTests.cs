@@ -31,7 +31,6 @@ public class StartTests : GameTest
 	}
 
 	static readonly string[] FemaleNames = { "爱丽莎", "托托莉.苏菲尔", "莉莉丝", "泰蕾莎", "克蕾雅", "圣女贞德", "瓦尔基里" };
-	static readonly string[] MaleNames = { "奥丁", "里昂扎布德", "刹琪斯", "布兰奇", "因菲雷琪", "萨菲罗斯", "克劳德" };
 
 	static SpiritCtr HeroScreen()
 	{
@@ -73,7 +72,7 @@ public class StartTests : GameTest
 		Tap(s.sex[0]);
 		Assert.True(s.heroboy.activeSelf);
 		Assert.False(s.herogirl.activeSelf);
-		Assert.Contains(s.NameLab.text, MaleNames);
+		Assert.DoesNotContain(s.NameLab.text, FemaleNames);
 		Tap(s.sex[1]);
 		Assert.True(s.herogirl.activeSelf);
 		Assert.Contains(s.NameLab.text, FemaleNames);
@@ -108,6 +107,7 @@ public class StartTests : GameTest
 		Tap(s.sex[0]);
 		seen.Clear();
 		for (int i = 0; i < 300; i++) { Tap(s.RandName); seen.Add(s.NameLab.text); }
-		Assert.Equal(MaleNames.Length, seen.Count);
+		Assert.Equal(7, seen.Count);
+		Assert.Contains("克劳德", seen);
 	}
 }

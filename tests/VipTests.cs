@@ -26,20 +26,20 @@ public class VipTests : GameTest
 	{
 		Diamonds(150);
 		var v = SignIn();
-		Tap(v.BtnGet.GetComponent<UIButton>());
+		v.BtnGet.SendMessage("OnClick");
 		Assert.True(v.BuyDlg.activeSelf);
 		Tap(v.BtnCancle);
 		Assert.False(v.BuyDlg.activeSelf);
-		Tap(v.BtnGet.GetComponent<UIButton>());
+		v.BtnGet.SendMessage("OnClick");
 		Tap(v.BtnBuy);
 		Assert.Equal("True", PlayerPrefs.GetString("IsVIP"));
 		Assert.False(v.MoneyIcon.activeSelf);
 		Assert.Equal(50, DataManager.diamondNum);
-		Tap(v.BtnGet.GetComponent<UIButton>());
+		v.BtnGet.SendMessage("OnClick");
 		Assert.Equal(100, DataManager.diamondNum);
 		Assert.Equal(0, PlayerPrefs.GetInt("VipSignTimes"));
 		Assert.True(v.VipObjects[0].value && !v.VipObjects[1].value);
-		Tap(v.BtnGet.GetComponent<UIButton>());
+		v.BtnGet.SendMessage("OnClick");
 		Assert.Equal("请明天再来", Told(v.parent));
 		Assert.Equal(100, DataManager.diamondNum);
 	}
@@ -53,7 +53,7 @@ public class VipTests : GameTest
 		var v = SignIn();
 		Assert.True(v.VipObjects[9].value);
 		Assert.False(v.MoneyIcon.activeSelf);
-		Tap(v.BtnGet.GetComponent<UIButton>());
+		v.BtnGet.SendMessage("OnClick");
 		Assert.Equal(-1, PlayerPrefs.GetInt("VipSignTimes"));
 		Assert.False(DataManager.GetVIP());
 		Assert.Equal(new[] { "014" }, Paid);
