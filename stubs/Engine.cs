@@ -46,7 +46,7 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
-		internal static float time, unscaledTime;
+		internal static float time;
 		internal static float deltaTime => fixedDeltaTime * timeScale;
 	}
 
@@ -116,10 +116,6 @@ namespace UnityEngine
 
 		public bool isDone => request.IsCompleted;
 
-		public string error => !request.IsCompleted ? null
-			: request.IsFaulted ? request.Exception.GetBaseException().Message
-			: request.Result.IsSuccessStatusCode ? null : (int)request.Result.StatusCode + " " + request.Result.ReasonPhrase;
-
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 	}
 
@@ -132,10 +128,8 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		public string trigger;
-		public int state = -1;
-		public void SetTrigger(string name) { trigger = name; }
-		public void Play(int stateNameHash) { state = stateNameHash; }
+		public void SetTrigger(string name) { }
+		public void Play(int stateNameHash) { }
 	}
 
 	public class AudioClip : Object { }

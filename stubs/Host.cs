@@ -19,7 +19,7 @@ namespace UnityEngine
 		public bool isDone => true;
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -64,7 +64,7 @@ namespace UnityEngine
 			PlayerPrefs.DeleteAll();
 			Application.loadedLevelName = null;
 			Time.timeScale = 1f;
-			Time.time = Time.unscaledTime = 0f;
+			Time.time = 0f;
 			Screen.width = 1136;
 			Screen.height = 640;
 			AndroidActivity.Payments.Clear();
@@ -96,7 +96,6 @@ namespace UnityEngine
 			foreach (var b in behaviours) if (Live(b)) Message(b, "OnGUI");
 			click = null;
 			Time.time += Time.deltaTime;
-			Time.unscaledTime += Time.fixedDeltaTime;
 		}
 
 		static void Message(MonoBehaviour b, string name)
@@ -121,8 +120,7 @@ namespace UnityEngine
 			r.frame = frameCount;
 			while (r.stack.Count > 0)
 			{
-				if (r.wait is WaitForSeconds && Time.time < r.until || r.wait is WWW www && !www.isDone
-				    || r.wait is Coroutine inner && !inner.done) return;
+				if (r.wait is WaitForSeconds && Time.time < r.until || r.wait is WWW www && !www.isDone) return;
 				var e = r.stack.Peek();
 				if (!e.MoveNext()) { r.stack.Pop(); r.wait = null; continue; }
 				r.wait = e.Current;

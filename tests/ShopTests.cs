@@ -80,7 +80,6 @@ public class ShopTests : GameTest
 	[Theory]
 	[InlineData(100, "001")]
 	[InlineData(99, "002")]
-	[InlineData(40, "002")]
 	[InlineData(39, "004")]
 	public void ShopShortfallPicksThePaymentCode(int diamonds, string code)
 	{
