@@ -60,7 +60,12 @@ public class BtnFight : MonoBehaviour {
 
 	void OnPress(bool isPressed)
 	{
-		// Pressing raises particle emission to 100; dragging over or out drops it to 15.
+		// Pressing raises particle emission to 100 and flashes; releasing, dragging over or out drops it to 15.
+		if(!isPressed)
+		{
+			ps.emissionRate = 15;
+			return;
+		}
 		ps.emissionRate = 100;
 		tc.ResetToBeginning();
 		tc.PlayForward();

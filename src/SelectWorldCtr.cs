@@ -51,8 +51,7 @@ public class SelectWorldCtr : MonoBehaviour
             GameObject obj = Resources.Load("Prefabs/TellLabel") as GameObject;
             obj.GetComponent<UILabel>().text = "不需要购买体力";
             obj.GetComponent<UILabel>().depth = 100;
-            NGUITools.AddChild(parent, obj);
-            parent.transform.FindChild("TellLabel(Clone)").localPosition = new Vector3(0, -400, 0);
+            NGUITools.AddChild(parent, obj).transform.localPosition = new Vector3(0, -400, 0);
         }
     }
     // Update is called once per frame

@@ -101,8 +101,7 @@ public class VIPSign : MonoBehaviour
             GameObject prefab = Resources.Load("Prefabs/TellLabel") as GameObject;
             prefab.GetComponent<UILabel>().text = "请明天再来";
             prefab.GetComponent<UILabel>().depth = 100;
-            NGUITools.AddChild(parent, prefab);
-            parent.transform.FindChild("TellLabel(Clone)").localPosition = new Vector3(0, -20);
+            NGUITools.AddChild(parent, prefab).transform.localPosition = new Vector3(0, -20);
             Debug.Log("已经领取");
         }
     }
