@@ -8,8 +8,6 @@ static class Program
 {
 	static void Main(string[] args)
 	{
-		Screen.width = 1136;
-		Screen.height = 640;
 		if (Array.IndexOf(args, "hero") >= 0) PlayerPrefs.SetString("havehero", "yes");
 
 		var loading = new GameObject("Loading");
