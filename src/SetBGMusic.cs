@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class SetBGMusic : MonoBehaviour
 {
@@ -41,5 +40,4 @@ public class SetBGMusic : MonoBehaviour
     {
 
     }
-    static Dictionary<string, int> er;
 }

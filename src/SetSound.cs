@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class SetSound : MonoBehaviour
 {
@@ -35,5 +34,4 @@ public class SetSound : MonoBehaviour
                 break;
         }
     }
-    static Dictionary<string, int> es;
 }
