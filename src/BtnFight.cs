@@ -124,7 +124,7 @@ public class BtnFight : MonoBehaviour {
 				jd["monster"]["monster"+j.ToString()]["exp"]=data[DataManager.LevelName]["exp"+j.ToString()];
 				jd["monster"]["monster"+j.ToString()]["itemChance"]=data[DataManager.LevelName]["itemchance"+j.ToString()];
 			}
-			DataManager.LevelData=jd.ToJson().ToString();
+			DataManager.LevelData=jd.ToJson();
 		}
 	}
 }

@@ -101,7 +101,7 @@ public class BtnSelectLevel : MonoBehaviour {
 				jd["monster"]["monster"+j.ToString()]["exp"]=data[DataManager.LevelName]["exp"+j.ToString()];
 				jd["monster"]["monster"+j.ToString()]["itemChance"]=data[DataManager.LevelName]["itemchance"+j.ToString()];
 			}
-			DataManager.LevelData=jd.ToJson().ToString();
+			DataManager.LevelData=jd.ToJson();
 
 		}else{
 			// With 50 or more diamonds the refill offer shows the crystal icon and price 50,

@@ -22,7 +22,7 @@ public class PlayMusic : MonoBehaviour
     {
         if (DataManager.GetBGMusic() && clips[1] != null)
         {
-            audio.clip = (AudioClip)clips[1];
+            audio.clip = clips[1];
             audio.Play();
         }
         
@@ -31,7 +31,7 @@ public class PlayMusic : MonoBehaviour
     {
         if (DataManager.GetBGMusic() && clips[2] != null)
         {
-            audio.clip = (AudioClip)clips[2];
+            audio.clip = clips[2];
             audio.Play();
         }
 

@@ -17,12 +17,12 @@ public class SelectBuyEnery : MonoBehaviour
         {
             DataManager.AddDiamond(-50);
             PlayerPrefs.SetInt("EneryNum", 20);
-            BuyEnergyPanel.GetComponent<BookCtr>().BackOnClick();
+            BuyEnergyPanel.BackOnClick();
             NowEnergy.text = "20/20";
         }
         else
         {
-            BuyEnergyPanel.GetComponent<BookCtr>().BackOnClick();
+            BuyEnergyPanel.BackOnClick();
             DataManager.PlayAndroidMethod("Pay", "010");
         }
     }

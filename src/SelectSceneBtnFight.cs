@@ -55,7 +55,7 @@ public class SelectSceneBtnFight : MonoBehaviour
                     LevelData["monster"]["monster" + i.ToString()]["exp"] = monster[DataManager.LevelName]["exp" + i.ToString()];
                     LevelData["monster"]["monster" + i.ToString()]["itemChance"] = monster[DataManager.LevelName]["itemchance" + i.ToString()];
                 }
-                DataManager.LevelData = LevelData.ToJson().ToString();
+                DataManager.LevelData = LevelData.ToJson();
         }
         else
         {

@@ -98,9 +98,8 @@ public class SpiritCtr : MonoBehaviour {
 		HandObj.SetActive(false);
 		BtnClickObj.SetActive(false);
 		PlayerPrefs.SetInt("playersex",sexType);
-		string tempname=NameLab.text;
 		// The name is stored URL-escaped, so readers of "playername" must unescape it.
-		tempname=WWW.EscapeURL(NameLab.text);
+		string tempname=WWW.EscapeURL(NameLab.text);
 		PlayerPrefs.SetString("playername",tempname);
 		PlayerPrefs.SetString("havehero","yes");
 		yesSprite.SetActive(true);
@@ -158,7 +157,7 @@ public class SpiritCtr : MonoBehaviour {
 	}
 	void onPanelUpdate(float offsetY)
 	{
-		spiritPanel.GetComponent<UIPanel>().clipOffset=new Vector2(-32.1f,offsetY);
+		spiritPanel.clipOffset=new Vector2(-32.1f,offsetY);
 		if(juanzhou!=null)
 		{
 			// Once the roller passes y -388 it swaps sprite and scales instead of following the
@@ -175,7 +174,7 @@ public class SpiritCtr : MonoBehaviour {
 	}
 	void onDestroyUpdate(float offsetY2)
 	{
-		spiritPanel.GetComponent<UIPanel>().clipOffset=new Vector2(-32.1f,offsetY2);
+		spiritPanel.clipOffset=new Vector2(-32.1f,offsetY2);
 	}
 	void onParUpdate(float parY)
 	{
