@@ -94,8 +94,8 @@ public class BtnFight : MonoBehaviour {
 	void loadLevelIfm()
 	{
 		// Energy defaults to 20 when unset; with none left, no level data is built.
-		int tenNum=PlayerPrefs.GetInt("EneryNum",20);
-		if(tenNum>0)
+		int energyNum=PlayerPrefs.GetInt("EneryNum",20);
+		if(energyNum>0)
 		{
 			int maxlevel=PlayerPrefs.GetInt("MaxLevel",1);
 			// Level numbers start at 1 while the data rows start at 0.

@@ -16,10 +16,10 @@ public class BtnGoldTen : MonoBehaviour {
 	void OnClick(){
 		NGUITools.SetActive(tenbox,true);
 		// Replays every position tween from the start so the boxes fly in each time.
-		foreach (TweenPosition widget in tenbox.GetComponentsInChildren<TweenPosition>())
+		foreach (TweenPosition tween in tenbox.GetComponentsInChildren<TweenPosition>())
 		{
-			widget.ResetToBeginning();
-			widget.Play(true); 
+			tween.ResetToBeginning();
+			tween.Play(true); 
 		}
 	}
 }

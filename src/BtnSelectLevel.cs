@@ -18,8 +18,8 @@ public class BtnSelectLevel : MonoBehaviour {
 	void Start () {
 		bookCtr=GameObject.FindGameObjectWithTag("Book").GetComponent<BookCtr>();
 		// The object name must hold the level number as its third dash-separated part.
-		string[] Temp1 = gameObject.name.Split(new char[] { '-' });
-		now_lv=int.Parse(Temp1[2]);
+		string[] nameParts = gameObject.name.Split(new char[] { '-' });
+		now_lv=int.Parse(nameParts[2]);
 		MaxLevel=PlayerPrefs.GetInt("MaxLevel",1);
 		// Levels beyond the highest unlocked one are hidden.
 		if(now_lv>MaxLevel){
@@ -29,7 +29,7 @@ public class BtnSelectLevel : MonoBehaviour {
 		star1=star.transform.FindChild("star1").gameObject;
 		star2=star.transform.FindChild("star2").gameObject;
 		star3=star.transform.FindChild("star3").gameObject;
-		int tempnum=PlayerPrefs.GetInt("StarNum"+now_lv,0);
+		int starNum=PlayerPrefs.GetInt("StarNum"+now_lv,0);
 		int hasPlay=PlayerPrefs.GetInt("HasPlay"+now_lv,0);
 		// The "new" mark appears only on the highest unlocked level that has never been played.
 		if(hasPlay==0 && now_lv==MaxLevel)
@@ -39,19 +39,19 @@ public class BtnSelectLevel : MonoBehaviour {
 			transform.FindChild("New(Clone)").localPosition=new Vector3(-7,-90,0);
 		}
 		// Star counts other than 0 to 3 leave the stars as placed in the scene.
-		if(tempnum==0){
+		if(starNum==0){
 			star1.SetActive(false);
 			star2.SetActive(false);
 			star3.SetActive(false);
-		}else if(tempnum==1){
+		}else if(starNum==1){
 			star1.SetActive(true);
 			star2.SetActive(false);
 			star3.SetActive(false);
-		}else if(tempnum==2){
+		}else if(starNum==2){
 			star1.SetActive(true);
 			star2.SetActive(true);
 			star3.SetActive(false);
-		}else if(tempnum==3){
+		}else if(starNum==3){
 			star1.SetActive(true);
 			star2.SetActive(true);
 			star3.SetActive(true);
@@ -72,8 +72,8 @@ public class BtnSelectLevel : MonoBehaviour {
 		DataManager.HaveGold=0;
 		DataManager.HaveExp=0;
 		DataManager.HaveChest=0;
-		int tenNum=PlayerPrefs.GetInt("EneryNum",20);
-		if(tenNum>0){
+		int energyNum=PlayerPrefs.GetInt("EneryNum",20);
+		if(energyNum>0){
 			PlayerPrefs.SetInt("HasPlay"+now_lv,1);
 			GetComponent<UIButton>().enabled=false;
 			NGUITools.SetActive(blackSprite,true);
@@ -107,18 +107,18 @@ public class BtnSelectLevel : MonoBehaviour {
 			// With 50 or more diamonds the refill offer shows the crystal icon and price 50,
 			// otherwise the coin icon and price 5.
 			if(DataManager.diamondNum>=50){
-				UISprite iocnSprite=GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("Iocn").GetComponent<UISprite>();
+				UISprite iconSprite=GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("Iocn").GetComponent<UISprite>();
 				UILabel aboutLabel=GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("AboutLabel").GetComponent<UILabel>();
-				iocnSprite.spriteName="水晶图标";
-				iocnSprite.width=52;
-				iocnSprite.height=48;
+				iconSprite.spriteName="水晶图标";
+				iconSprite.width=52;
+				iconSprite.height=48;
 				aboutLabel.text=" 补满体力,消耗:      50";
 			}else{
-				UISprite iocnSprite=GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("Iocn").GetComponent<UISprite>();
+				UISprite iconSprite=GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("Iocn").GetComponent<UISprite>();
 				UILabel aboutLabel=GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("AboutLabel").GetComponent<UILabel>();
-				iocnSprite.spriteName="钱图标";
-				iocnSprite.width=40;
-				iocnSprite.height=44;
+				iconSprite.spriteName="钱图标";
+				iconSprite.width=40;
+				iconSprite.height=44;
 				aboutLabel.text=" 补满体力,消耗:      5";
 			}
 			bookCtr.showBook();

@@ -29,7 +29,7 @@ public class Loading : MonoBehaviour {
 		yield return Application.LoadLevelAsync("MainS");
 	}
 	
-	IEnumerator LoadGuid()
+	IEnumerator LoadGuide()
 	{
 		yield return Application.LoadLevelAsync("Guide");
 	}
@@ -53,7 +53,7 @@ public class Loading : MonoBehaviour {
 		// Players without a saved hero go to the guide scene to create one.
 		if(havehero.Equals("no"))
 		{
-			StartCoroutine (LoadGuid ());
+			StartCoroutine (LoadGuide ());
 		}else{
 			StartCoroutine (LoadGame ());
 		}

@@ -21,8 +21,8 @@ public class SelectSceneBtnFight : MonoBehaviour
 
     void OnClick()
     {
-        int elergy = PlayerPrefs.GetInt("EneryNum", 20);
-        if (elergy > 0)
+        int energyNum = PlayerPrefs.GetInt("EneryNum", 20);
+        if (energyNum > 0)
         {
             GetComponent<UIButton>().enabled = false;
             NGUITools.SetActive(blackSprite, true);
@@ -30,12 +30,12 @@ public class SelectSceneBtnFight : MonoBehaviour
              
                 TextAsset binAsset = Resources.Load("Data/convertcsv") as TextAsset;
                 string str = binAsset.text;
-                JsonData monster = JsonMapper.ToObject(str);
+                JsonData data = JsonMapper.ToObject(str);
                 JsonData LevelData = new JsonData();
 
-                LevelData["background"] = monster[DataManager.LevelName]["map"];
+                LevelData["background"] = data[DataManager.LevelName]["map"];
 
-                int num = int.Parse(monster[DataManager.LevelName]["monsternum"].ToString());
+                int num = int.Parse(data[DataManager.LevelName]["monsternum"].ToString());
 
                 LevelData["monster"] = new JsonData();
 
@@ -43,17 +43,17 @@ public class SelectSceneBtnFight : MonoBehaviour
                 {
                     LevelData["monster"]["monster" + i.ToString()] = new JsonData();
 
-                    LevelData["monster"]["monster" + i.ToString()]["name"] = monster[DataManager.LevelName]["image" + i.ToString()];
-                    LevelData["monster"]["monster" + i.ToString()]["health"] = monster[DataManager.LevelName]["blood" + i.ToString()];
-                    LevelData["monster"]["monster" + i.ToString()]["atkNum"] = monster[DataManager.LevelName]["atk" + i.ToString()];
-                    LevelData["monster"]["monster" + i.ToString()]["defNum"] = monster[DataManager.LevelName]["def" + i.ToString()];
-                    LevelData["monster"]["monster" + i.ToString()]["hitCD"] = monster[DataManager.LevelName]["cd" + i.ToString()];
-                    LevelData["monster"]["monster" + i.ToString()]["skillType"] = monster[DataManager.LevelName]["skill" + i.ToString()];
-                    LevelData["monster"]["monster" + i.ToString()]["skillDamage"] = monster[DataManager.LevelName]["skilldamage" + i.ToString()];
-                    LevelData["monster"]["monster" + i.ToString()]["skillCD"] = monster[DataManager.LevelName]["skillcd" + i.ToString()];
-                    LevelData["monster"]["monster" + i.ToString()]["skillNums"] = monster[DataManager.LevelName]["skillnum" + i.ToString()];
-                    LevelData["monster"]["monster" + i.ToString()]["exp"] = monster[DataManager.LevelName]["exp" + i.ToString()];
-                    LevelData["monster"]["monster" + i.ToString()]["itemChance"] = monster[DataManager.LevelName]["itemchance" + i.ToString()];
+                    LevelData["monster"]["monster" + i.ToString()]["name"] = data[DataManager.LevelName]["image" + i.ToString()];
+                    LevelData["monster"]["monster" + i.ToString()]["health"] = data[DataManager.LevelName]["blood" + i.ToString()];
+                    LevelData["monster"]["monster" + i.ToString()]["atkNum"] = data[DataManager.LevelName]["atk" + i.ToString()];
+                    LevelData["monster"]["monster" + i.ToString()]["defNum"] = data[DataManager.LevelName]["def" + i.ToString()];
+                    LevelData["monster"]["monster" + i.ToString()]["hitCD"] = data[DataManager.LevelName]["cd" + i.ToString()];
+                    LevelData["monster"]["monster" + i.ToString()]["skillType"] = data[DataManager.LevelName]["skill" + i.ToString()];
+                    LevelData["monster"]["monster" + i.ToString()]["skillDamage"] = data[DataManager.LevelName]["skilldamage" + i.ToString()];
+                    LevelData["monster"]["monster" + i.ToString()]["skillCD"] = data[DataManager.LevelName]["skillcd" + i.ToString()];
+                    LevelData["monster"]["monster" + i.ToString()]["skillNums"] = data[DataManager.LevelName]["skillnum" + i.ToString()];
+                    LevelData["monster"]["monster" + i.ToString()]["exp"] = data[DataManager.LevelName]["exp" + i.ToString()];
+                    LevelData["monster"]["monster" + i.ToString()]["itemChance"] = data[DataManager.LevelName]["itemchance" + i.ToString()];
                 }
                 DataManager.LevelData = LevelData.ToJson();
         }
@@ -61,21 +61,21 @@ public class SelectSceneBtnFight : MonoBehaviour
         {
             if (DataManager.diamondNum >= 50)
             {
-                UISprite m_sprite = GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("Iocn").GetComponent<UISprite>();
-                UILabel l_lab = GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("AboutLabel").GetComponent<UILabel>();
-                m_sprite.spriteName = "水晶图标";
-                m_sprite.width = 52;
-                m_sprite.height = 48;
-                l_lab.text = " 补满体力,消耗:      50";
+                UISprite iconSprite = GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("Iocn").GetComponent<UISprite>();
+                UILabel aboutLabel = GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("AboutLabel").GetComponent<UILabel>();
+                iconSprite.spriteName = "水晶图标";
+                iconSprite.width = 52;
+                iconSprite.height = 48;
+                aboutLabel.text = " 补满体力,消耗:      50";
             }
             else
             {
-                UISprite m_sprite = GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("Iocn").GetComponent<UISprite>();
-                UILabel l_lab = GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("AboutLabel").GetComponent<UILabel>();
-                m_sprite.spriteName = "钱图标";
-                m_sprite.width = 40;
-                m_sprite.height = 44;
-                l_lab.text = " 补满体力,消耗:      5";
+                UISprite iconSprite = GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("Iocn").GetComponent<UISprite>();
+                UILabel aboutLabel = GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("AboutLabel").GetComponent<UILabel>();
+                iconSprite.spriteName = "钱图标";
+                iconSprite.width = 40;
+                iconSprite.height = 44;
+                aboutLabel.text = " 补满体力,消耗:      5";
             }
             bookCtr.showBook();
 

@@ -25,24 +25,24 @@ public class SelectWorldCtr : MonoBehaviour
 
     void AddEneryClick()
     {
-        int elergy = PlayerPrefs.GetInt("EneryNum", 20);
-        if (elergy == 0)
+        int energyNum = PlayerPrefs.GetInt("EneryNum", 20);
+        if (energyNum == 0)
         {
             if (DataManager.diamondNum >= 50)
             {
-                UILabel l_lab = GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("AboutLabel").GetComponent<UILabel>();
+                UILabel aboutLabel = GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("AboutLabel").GetComponent<UILabel>();
                 BuyEnergyIcon.spriteName = "水晶图标";
                 BuyEnergyIcon.width = 52;
                 BuyEnergyIcon.height = 48;
-                l_lab.text = " 补满体力,消耗:      50";
+                aboutLabel.text = " 补满体力,消耗:      50";
             }
             else
             {
-                UILabel l_lab = GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("AboutLabel").GetComponent<UILabel>();
+                UILabel aboutLabel = GameObject.FindGameObjectWithTag("Book").transform.FindChild("Body").FindChild("AboutLabel").GetComponent<UILabel>();
                 BuyEnergyIcon.spriteName = "钱图标";
                 BuyEnergyIcon.width = 40;
                 BuyEnergyIcon.height = 44;
-                l_lab.text = " 补满体力,消耗:      5";
+                aboutLabel.text = " 补满体力,消耗:      5";
             }
             eneryBook.showBook();
         }
